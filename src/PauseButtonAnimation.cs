@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives a clip by hand with realtimeSinceStartup, so it keeps running when timeScale is zero, as
+/// on a pause screen.
+/// </summary>
+public class PauseButtonAnimation : MonoBehaviour {
+	
+	private float startTime;
+	private float length;
+	private string animationStr;
+	
+	public bool isStart = false;
+	
+	private ChooseLevelDisplay levelList;
+	
+	public bool isLoop = false;	
+	
+	public void playAniamtion(string s){		//设置动画名称
+		
+		// The previous clip is switched off and given zero weight so two clips never mix.
+		if(animationStr != null ){
+			animation[animationStr].enabled = false;
+			animation[animationStr].weight = 0;
+		}
+		
+		animationStr = s;
+		
+		animation[animationStr].enabled 		= true;
+		animation[animationStr].weight 			= 1;
+		length = animation[animationStr].length;
+		startTime = Time.realtimeSinceStartup;
+		isStart = true;
+		// Starts at normalized time 0, since startTime was just set.
+		animation[animationStr].normalizedTime = (Time.realtimeSinceStartup-startTime)/length;
+	}
+	
+	public bool isPlayAnimation(string s){
+		
+		if(s.Equals(animationStr)){
+			return true;
+		}
+		return false;
+	}
+	
+	public void chooseLevelAnimation(ChooseLevelDisplay chooseLevelDisplay){
+		
+		levelList = chooseLevelDisplay;
+		levelList.reflectFollow();
+	}
+	
+	void Update(){
+		
+		if(isStart){
+		
+			// Clamped at the final frame; a looping clip restarts from now, otherwise playback
+			// stops.
+			if(Time.realtimeSinceStartup-startTime >= length){
+				animation[animationStr].normalizedTime = 1;
+				
+				if(isLoop){	
+					startTime = Time.realtimeSinceStartup;
+				}else{
+					animationStr = null;
+					isStart = false;	
+				}
+				
+				// After each sampled frame the level list gets reflectFollow so it tracks the
+				// animated object.
+				if(levelList != null){
+					
+					levelList.reflectFollow();
+				}
+			}else{
+				animation[animationStr].normalizedTime = (Time.realtimeSinceStartup-startTime)/length;
+				
+				if(levelList != null){
+					
+					levelList.reflectFollow();
+				}
+			}
+		}
+		
+		if(!isStart && animationStr != null){
+			
+			animation[animationStr].enabled = false;
+		}
+	}
+}
