@@ -205,7 +205,7 @@ public class CommonClickUI:BaseUILogic {
 			return true;
 		}else if(sign == 44){				//选关卡界面中没有旋转的时候
 			
-			if( chooseLevelDisplay.chooseLevelList.myState != ChooseLevelDisplay.STATE.wait ){
+			if( chooseLevelDisplay.chooseLevelList.myState != ChooseLevelList.STATE.normal ){
 				return false;
 			}
 

@@ -5,6 +5,10 @@ using UnityEngine;
 /// </summary>
 public class ListButtonAcross : ListButton {
 	
+	// dir of a rightward and a leftward drag; a faster drag than RESUME_MAX_SPEED turns the page
+	public const int UP = 10000;
+	public const int DOWN = 10001;
+	public const float RESUME_MAX_SPEED = 0.5f;
 
 
 	void Start () {

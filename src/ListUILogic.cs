@@ -13,6 +13,10 @@ public class ListUILogic : BaseUILogic  {
 	public ListButtonAcross listParent;
 	bool isDrag = false;
 	
+	void Start () {
+		init();
+	}
+	
 	public override void findTransform ()
 	{
 		

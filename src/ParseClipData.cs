@@ -62,12 +62,21 @@ public class ParseClipData : MonoBehaviour {
 		}
 	}
 	
-	public void parseStandDataOver_ReadData() {}
-	public void parseAirBackDataOver_ReadData() {}
-	public void parseAirForerakeOver_ReadData() {}
-	public void parseGroundBackOver_ReadData() {}
-	public void parseGroundForerakeOver_ReadData() {}
-	public void parseDataStart_ReadData() {}
+	// 各姿势的关节数据，顺序同 arrayStr
+	public string normalData;
+	public string[] poseData = new string[5];
+	
+	public void parseStandDataOver_ReadData() { keepPose(0); }
+	public void parseAirBackDataOver_ReadData() { keepPose(1); }
+	public void parseAirForerakeOver_ReadData() { keepPose(2); }
+	public void parseGroundBackOver_ReadData() { keepPose(3); }
+	public void parseGroundForerakeOver_ReadData() { keepPose(4); }
+	public void parseDataStart_ReadData() { normalData = sumJoint(); }
+	
+	private void keepPose(int i) {
+		poseData[i] = sumJoint();
+		Debug.Log(arrayStr[i] + " " + poseData[i]);
+	}
 	
 	public void parseStandDataOver() {
 		isStandDataFlag = true;

@@ -30,7 +30,7 @@ public class ResultClickUI : BaseUILogic {
 	public ClickButton rateNoButton;
 	public bool isListMove;
 	bool isResumeStart;
-	float resumeStartTime,resumeLastTime,resumeSpeed,resumeStart,resumeEnd;
+	float resumeStartTime,resumeLastTime,resumeSpeed = 2f,resumeStart,resumeEnd;
 	public Controler controler;
 	public STATE resultState;
 	// Use this for initialization
