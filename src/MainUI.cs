@@ -399,8 +399,8 @@ public class MainUI : BaseUILogic
 				
 				
 			case 74 :
-				state = STATE.setting;
 				unDisplayButton ();
+				state = STATE.setting;
 				settingClickUI.displayUI (0);
 				break;
 				
