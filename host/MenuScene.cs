@@ -26,6 +26,10 @@ public static class MenuScene {
 		
 		MainUI main = Scene.make<MainUI>("MainUI", null, "commonClickObj");
 		main.myAudio = audio;
+		main.quickPlayText.text = "Quick Start";
+		main.careerText.text = "Career";
+		main.garageText.text = "Garage";
+		main.moregameText.text = "More Games";
 		Scene.under(main.down, main.quickStart, main.career, main.garage, main.moreGame, main.garageNew,
 				main.quickPlayText, main.careerText, main.garageText, main.moregameText);
 		Scene.under(main.right, main.setting, main.lift, main.liftBoundsPic, main.liftTime, main.sign.transform);
@@ -102,8 +106,8 @@ public static class MenuScene {
 				}
 				// 按钮在 allObj 之外，离开屏幕时它自己负责隐藏显示部分
 				GUITexture button = Scene.pic("level_" + i + "_" + j, go);
-				button.transform.position = new Vector3(i + 0.1f + (j % 5) * 0.2f, 0.65f - (j / 5) * 0.2f, 0);
 				button.pixelInset = new Rect(-30, -20, 60, 40);
+				go.transform.position = new Vector3(i + 0.1f + (j % 5) * 0.2f, 0.65f - (j / 5) * 0.2f, 0);
 				unit.backgroundUi = button.gameObject;
 				button.gameObject.AddComponent<SmallLevelCheckAppear>().unit = unit;
 			}

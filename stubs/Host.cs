@@ -126,8 +126,11 @@ namespace UnityEngine
 			{
 				if (!g.active) continue;
 				GUIText text = g.comps.OfType<GUIText>().FirstOrDefault(c => c.enabled);
-				if (text != null) sb.Append(g.name).Append(": ").Append(text.text).Append('\n');
-				else if (g.comps.OfType<GUITexture>().Any(c => c.enabled)) sb.Append('[').Append(g.name).Append("]\n");
+				GUITexture pic = g.comps.OfType<GUITexture>().FirstOrDefault(c => c.enabled);
+				Vector3 p = g.transform.position;
+				// what lies off the screen is not shown
+				if (text != null && p.x >= 0 && p.x <= 1 && p.y >= 0 && p.y <= 1) sb.Append(g.name).Append(": ").Append(text.text).Append('\n');
+				else if (text == null && pic != null && pic.GetScreenRect().xMax > 0 && pic.GetScreenRect().x < Screen.width) sb.Append('[').Append(g.name).Append("]\n");
 			}
 			foreach (string s in guiShown) sb.Append(s).Append('\n');
 			for (; logShown < log.Count; logShown++) sb.Append(log[logShown]).Append('\n');

@@ -39,4 +39,16 @@ public class ToolScreenTests {
 		Assert.False(Player.find("list0").animation.isPlaying);
 		Assert.False(Player.find("list1").animation.isPlaying);
 	}
+	
+	[Fact]
+	public void loadingSceneFreesTheLastSceneAndLoadsTheOneAskedFor() {
+		Game.start("menu", Game.bonusTaken());
+		Game.run("click career", "wait 0.5", "click level_0_0", "click exitPic");
+		Assert.Equal(ApplicationLevel.LOADING, Application.loadedLevel);
+		Assert.Null(Game.the<MainUI>());
+		Game.run("wait 0.1");
+		Assert.Equal(ApplicationLevel.MENU, Application.loadedLevel);
+		Game.run("wait " + (Platform.lanuchWaitTime + 0.1f));
+		Assert.True(Game.the<MainUI>().chooseLevelDisplay.isDisplay);
+	}
 }
