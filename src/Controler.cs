@@ -30,6 +30,9 @@ public class Controler : MonoBehaviour {
 	/// The bike is built before the map, since the see-saw buckets read its mass.
 	/// </summary>
 	void Start () {
+		// 存档：比赛也可以不经菜单直接开始，结算要在已有的进度上累加
+		FileData.init();
+		
 		// 新的一局
 		GameData.isStart = false;
 		GameData.isFail = false;

@@ -47,7 +47,15 @@ namespace UnityEngine
 
 		internal void Attach(Component c) { c.go = this; comps.Add(c); }
 
-		public bool active { get { return isActive; } set { isActive = value; } }
+		public bool active
+		{
+			get { return isActive; }
+			set
+			{
+				if (value && !isActive) foreach (Component c in comps) if (c is ParticleSystem && ((ParticleSystem)c).playOnAwake) ((ParticleSystem)c).Play();
+				isActive = value;
+			}
+		}
 
 		public void SetActiveRecursively(bool state)
 		{

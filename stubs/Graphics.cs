@@ -66,8 +66,9 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
+		// plays from the start, and again when its object is activated, as playOnAwake does
 		public bool playOnAwake = true;
-		public bool isPlaying { get; private set; }
+		public bool isPlaying { get; private set; } = true;
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
 		public void Clear() { }
