@@ -111,10 +111,13 @@ public class MenuTests {
 	}
 	
 	[Fact]
-	public void garageExitEscapeDragAndCameraSwing() {
+	public void garageExitEscapeDragAndMenuCameraTurnsAndSwings() {
 		Game.start("menu", Game.bonusTaken());
 		GarageDisplayUI garage = Game.the<GarageDisplayUI>();
 		Transform camera = Game.the<RotateCamera>().transform;
+		float yaw = camera.eulerAngles.y;
+		Game.run("wait 1");
+		Assert.Equal(yaw + 6f, camera.eulerAngles.y, 1);
 		Game.run("click garage", "wait 2");
 		Assert.Equal(garage.rotateCamera.lookAtMotorGoal.rotation.y, camera.rotation.y, 3);
 		Game.run("drag motorBackgroundPic 100 0");
