@@ -13,16 +13,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Host.Clone(original);
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Host.Clone(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return copy;
-		}
-
-		public static void Destroy(Object obj) => Host.Destroy(obj);
-		public static void Destroy(Object obj, float t) => Host.AddTimed(null, null, Time.time + t, obj);
 		internal Object CloneShallow() => (Object)MemberwiseClone();
 		public override string ToString() => name + " (" + GetType().Name + ")";
 	}
@@ -36,7 +26,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -85,13 +74,6 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> l = new List<T>();
-			foreach (Component c in comps) if (c is T) l.Add((T)c);
-			return l.ToArray();
-		}
-
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
@@ -105,7 +87,6 @@ namespace UnityEngine
 			foreach (Transform child in transform) child.gameObject.Collect(l, includeInactive);
 		}
 
-		public void SendMessage(string methodName) => Host.Send(this, methodName, null);
 		public void SendMessage(string methodName, object value) => Host.Send(this, methodName, value);
 
 		public GUITexture guiTexture => GetComponent<GUITexture>();
@@ -113,9 +94,6 @@ namespace UnityEngine
 		public Animation animation => GetComponent<Animation>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public Renderer renderer => GetComponent<Renderer>();
-		public Collider collider => GetComponent<Collider>();
-		public Camera camera => GetComponent<Camera>();
-		public AudioSource audio => GetComponent<AudioSource>();
 	}
 
 	public class Component : Object
@@ -128,22 +106,13 @@ namespace UnityEngine
 		// Hook for engine components whose inner state needs its own copy after Instantiate.
 		internal virtual void Cloned() { }
 
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 
 		public GUITexture guiTexture => go.guiTexture;
 		public GUIText guiText => go.guiText;
 		public Animation animation => go.animation;
 		public Rigidbody rigidbody => go.rigidbody;
-		public Renderer renderer => go.renderer;
-		public Collider collider => go.collider;
-		public Camera camera => go.camera;
-		public AudioSource audio => go.audio;
 	}
 
 	public class Behaviour : Component
@@ -159,7 +128,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Host.AddTimed(this, methodName, Time.time + time, null);
 		public void CancelInvoke() => Host.timed.RemoveAll(t => t.target == this);
 		public void CancelInvoke(string methodName) => Host.timed.RemoveAll(t => t.target == this && t.method == methodName);
-		public bool IsInvoking(string methodName) => Host.timed.Exists(t => t.target == this && t.method == methodName);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -213,7 +181,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount => children.Count;
 
 		public Transform Find(string name)
 		{
@@ -231,8 +198,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public void Rotate(Vector3 axis, float angle) => lr = lr * Quaternion.AngleAxis(angle, axis);
-		public void Rotate(Vector3 eulerAngles) => lr = lr * Quaternion.Euler(eulerAngles);
-		public void Translate(Vector3 translation) => position = position + TransformDirection(translation);
 
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 

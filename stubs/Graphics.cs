@@ -7,31 +7,19 @@ using System.Globalization;
 namespace UnityEngine
 {
 	public class Texture : Object { public int width, height; }
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
-	public class Font : Object { }
+	public class Texture2D : Texture { }
 
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Material() { }
-		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
+		public Material(Material source) { name = source.name; color = source.color; }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material sharedMaterial;
 		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
-		public Material[] materials
-		{
-			get { return sharedMaterial == null ? new Material[0] : new Material[] { sharedMaterial }; }
-			set { sharedMaterial = value != null && value.Length > 0 ? value[0] : null; }
-		}
 		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 	}
 	public class MeshRenderer : Renderer { }
@@ -51,15 +39,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float aspect = 800f / 480f, fieldOfView = 60;
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject go in Host.scene) if (go.active) foreach (Component c in go.comps) if (c is Camera && ((Camera)c).enabled) return (Camera)c;
-				return null;
-			}
-		}
+		public float aspect = 800f / 480f;
 	}
 
 	public class LensFlare : Behaviour { public float brightness = 1; public Color color = Color.white; }
@@ -71,18 +51,11 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; } = true;
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void Clear() { }
 	}
 
-	public class GUIElement : Behaviour
-	{
-		public bool HitTest(Vector3 screenPosition) => this is GUITexture && ((GUITexture)this).GetScreenRect().Contains(screenPosition);
-	}
-
-	public class GUITexture : GUIElement
+	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 		public Rect GetScreenRect()
 		{
@@ -91,16 +64,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class GUIText : GUIElement
+	public class GUIText : Behaviour
 	{
 		public string text = "";
 		public Material material = new Material();
-		public Font font;
-		public int fontSize;
 		internal override void Cloned() => material = new Material(material);
 	}
-
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationEvent
 	{
@@ -112,7 +81,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length;
-		public WrapMode wrapMode;
 		internal List<AnimationEvent> eventList = new List<AnimationEvent>();
 		public void AddEvent(AnimationEvent e) => eventList.Add(e);
 		public AnimationEvent[] events => eventList.ToArray();
@@ -124,7 +92,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public bool enabled;
 		public float weight, time, speed = 1;
-		public WrapMode wrapMode;
 		internal bool fresh;
 		public float length => clip != null ? clip.length : 0;
 		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
@@ -134,7 +101,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		public AnimationClip clip;
 		internal List<AnimationState> states = new List<AnimationState>();
 		internal bool autoDone;
@@ -168,7 +134,6 @@ namespace UnityEngine
 		}
 
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 		public bool isPlaying => states.Exists(s => s.enabled);
 
@@ -200,20 +165,14 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
-		bool playing;
-		float startTime;
-		public bool isPlaying => playing && clip != null && (loop || Time.time < startTime + clip.length / pitch);
+		public bool loop, playOnAwake = true;
 
 		public void Play()
 		{
 			if (clip == null) return;
-			playing = true;
-			startTime = Time.time;
 			Host.Log("sound: " + clip.name);
 		}
-		public void Stop() => playing = false;
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { if (clip != null) Host.Log("sound: " + clip.name); }
 		public void PlayOneShot(AudioClip clip, float volume)
 		{

@@ -35,8 +35,6 @@ namespace UnityEngine
 			if (echo) Console.WriteLine(line);
 		}
 
-		public static GameObject Find(string name) => scene.Find(g => g.name == name);
-
 		public static void SetMouse(Vector3 position, bool held) { Input.mousePosition = position; Input.mouseHeld = held; }
 		public static void PressKey(KeyCode key) => Input.queued.Add(key);
 		public static void HoldKey(KeyCode key, bool held) { if (held) Input.held.Add(key); else Input.held.Remove(key); }
@@ -46,7 +44,7 @@ namespace UnityEngine
 			foreach (GameObject g in scene.ToArray()) Kill(g);
 			scene.Clear(); awakeQueue.Clear(); timed.Clear(); log.Clear(); guiShown.Clear(); GUI.items.Clear();
 			quit = loading = false; pendingLoad = -1; seq = logShown = 0; clock = realClock = 0;
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; Time.frameCount = 0;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
 			Input.Reset();
 			Screen.width = 800; Screen.height = 480;
 			Application.platform = RuntimePlatform.WindowsPlayer; Application.loadedLevel = 0;
@@ -78,7 +76,6 @@ namespace UnityEngine
 			Time.deltaTime = 0.02f * Time.timeScale;
 			clock += Time.deltaTime; realClock += 0.02;
 			Time.time = (float)clock; Time.realtimeSinceStartup = (float)realClock;
-			Time.frameCount++;
 			Input.Tick();
 
 			List<MonoBehaviour> all = Behaviours();
@@ -347,12 +344,11 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -371,7 +367,7 @@ namespace UnityEngine
 		internal static bool mouseHeld;
 		static bool mouseNow, mouseDown, mouseUp;
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), queued = new HashSet<KeyCode>();
-		static HashSet<KeyCode> now = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static HashSet<KeyCode> now = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static Input() => Reset();
 
 		public static bool GetMouseButton(int button) => button == 0 && mouseNow;
@@ -379,7 +375,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 		public static bool GetKey(KeyCode key) => now.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
 		internal static void Tick()
 		{
@@ -390,7 +385,6 @@ namespace UnityEngine
 			next.UnionWith(queued);
 			queued.Clear();
 			down = new HashSet<KeyCode>(next.Except(now));
-			up = new HashSet<KeyCode>(now.Except(next));
 			now = next;
 		}
 
@@ -399,14 +393,13 @@ namespace UnityEngine
 			mousePosition = acceleration = Vector3.zero;
 			touches = new Touch[0];
 			mouseHeld = mouseNow = mouseDown = mouseUp = false;
-			held.Clear(); queued.Clear(); now.Clear(); down.Clear(); up.Clear();
+			held.Clear(); queued.Clear(); now.Clear(); down.Clear();
 		}
 	}
 
 	public static class Time
 	{
 		public static float time, deltaTime, realtimeSinceStartup, fixedDeltaTime = 0.02f, timeScale = 1;
-		public static int frameCount;
 	}
 
 	public static class Screen
@@ -414,16 +407,14 @@ namespace UnityEngine
 		public static int width = 800, height = 480;
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { WindowsPlayer = 2, Android = 11 }
 
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 		public static int loadedLevel;
-		public static bool isLoadingLevel => Host.loading;
 		public static void LoadLevel(int index) => Host.pendingLoad = index;
 		public static void Quit() => Host.quit = true;
-		public static void OpenURL(string url) => Host.Log("url: " + url);
 	}
 
 	public static class GUI
@@ -444,7 +435,6 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) => items.Add("label \"" + text + "\"" + At(position));
 		public static void Label(Rect position, Texture image) => items.Add("label <" + (image != null ? image.name : "") + ">" + At(position));
-		public static void Box(Rect position, string text) => items.Add("box \"" + text + "\"" + At(position));
 		public static bool Button(Rect position, string text) { items.Add("button \"" + text + "\"" + At(position)); return Clicked(position); }
 		public static bool Toggle(Rect position, bool value, string text)
 		{
@@ -463,7 +453,6 @@ namespace UnityEngine
 			if (asset is GameObject) Host.MarkAsset((GameObject)asset);
 		}
 		public static Object Load(string path) { Object o; return registry.TryGetValue(path, out o) ? o : null; }
-		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 		public static void UnloadUnusedAssets() { }
 	}
 
@@ -515,37 +504,24 @@ namespace UnityEngine
 
 		static void Set(string key, object value) { Data[key] = value; Save(); }
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value);
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) { object v; return Data.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) => GetFloat(key, 0);
-		public static float GetFloat(string key, float defaultValue) { object v; return Data.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) { object v; return Data.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static bool HasKey(string key) => Data.ContainsKey(key);
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) => Host.Log(message == null ? "Null" : message.ToString());
-		public static void LogWarning(object message) => Log(message);
-		public static void LogError(object message) => Log(message);
 	}
 
 	public struct LayerMask
 	{
-		public int value;
-		public static implicit operator int(LayerMask m) => m.value;
 		public static int NameToLayer(string layerName)
 		{
 			switch (layerName) { case "Default": return 0; case "motor": return 8; case "biker": return 9; default: return -1; }
-		}
-		public static string LayerToName(int layer)
-		{
-			switch (layer) { case 0: return "Default"; case 8: return "motor"; case 9: return "biker"; default: return ""; }
 		}
 	}
 

@@ -4,16 +4,16 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+	public enum ForceMode { Force, Acceleration, Impulse }
+	public enum RigidbodyInterpolation { None, Interpolate }
+	public enum CollisionDetectionMode { Discrete, Continuous }
 
 	[Flags]
 	public enum RigidbodyConstraints
 	{
 		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
 		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezeRotation = 112
 	}
 
 	public static class Physics
@@ -33,9 +33,7 @@ namespace UnityEngine
 		internal Vector3 force, torque, deltaV, deltaW;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
 		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
@@ -47,8 +45,6 @@ namespace UnityEngine
 				default: deltaV += f; break;
 			}
 		}
-		public void AddRelativeForce(Vector3 f) => AddForce(transform.TransformDirection(f));
-		public void AddRelativeForce(Vector3 f, ForceMode mode) => AddForce(transform.TransformDirection(f), mode);
 
 		public void AddTorque(Vector3 t) => AddTorque(t, ForceMode.Force);
 		public void AddTorque(Vector3 t, ForceMode mode)
@@ -61,11 +57,6 @@ namespace UnityEngine
 				default: deltaW += t; break;
 			}
 		}
-		public void AddRelativeTorque(Vector3 t) => AddTorque(transform.TransformDirection(t));
-		public void AddRelativeTorque(Vector3 t, ForceMode mode) => AddTorque(transform.TransformDirection(t), mode);
-
-		public void Sleep() => velocity = angularVelocity = Vector3.zero;
-		public void WakeUp() { }
 
 		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x != 0 ? a.x / b.x : 0, b.y != 0 ? a.y / b.y : 0, b.z != 0 ? a.z / b.z : 0);
 		static Vector3 Freeze(Vector3 v, RigidbodyConstraints c, RigidbodyConstraints fx, RigidbodyConstraints fy, RigidbodyConstraints fz)
@@ -97,77 +88,48 @@ namespace UnityEngine
 
 	public class PhysicMaterial : Object
 	{
-		public float staticFriction = 0.6f, dynamicFriction = 0.6f, bounciness;
+		public float staticFriction = 0.6f, bounciness;
 		public PhysicMaterial() { }
-		public PhysicMaterial(string name) => this.name = name;
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
 		public PhysicMaterial sharedMaterial;
-		public PhysicMaterial material { get { return sharedMaterial; } set { sharedMaterial = value; } }
-		public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-		public Rigidbody attachedRigidbody
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.rigidbody; if (r != null) return r; }
-				return null;
-			}
-		}
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 center, size = Vector3.one;
-		public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
-	}
+	public class BoxCollider : Collider { }
 	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
-	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; }
-	public class MeshCollider : Collider { public bool convex; public Mesh sharedMesh; }
+	public class MeshCollider : Collider { public bool convex; }
 
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 		public Collision(GameObject other, Vector3 normal, Vector3 point)
 		{
 			gameObject = other;
-			contacts = new ContactPoint[] { new ContactPoint { point = point, normal = normal, otherCollider = other.collider } };
+			contacts = new ContactPoint[] { new ContactPoint { point = point, normal = normal } };
 		}
-		public Transform transform => gameObject.transform;
-		public Collider collider => gameObject.collider;
-		public Rigidbody rigidbody => gameObject.rigidbody;
 	}
 
-	public struct RaycastHit
-	{
-		public Vector3 point, normal;
-		public float distance;
-		public Collider collider;
-		public Transform transform => collider != null ? collider.transform : null;
-	}
+	public struct RaycastHit { }
 
 	public enum ConfigurableJointMotion { Locked, Limited, Free }
-	public enum JointProjectionMode { None, PositionOnly, PositionAndRotation }
+	public enum JointProjectionMode { None, PositionOnly }
 	public struct SoftJointLimit { public float limit, spring, damper, bounciness; }
-	public struct JointSpring { public float spring, damper, targetPosition; }
+	public struct JointSpring { public float spring, damper; }
 	public struct JointLimits { public float min, max, minBounce, maxBounce; }
-	public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
 
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
 		public Vector3 anchor, axis = Vector3.right;
-		public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
 	}
 
 	public class ConfigurableJoint : Joint
@@ -181,12 +143,8 @@ namespace UnityEngine
 
 	public class HingeJoint : Joint
 	{
-		public bool useSpring, useLimits, useMotor;
+		public bool useSpring, useLimits;
 		public JointSpring spring;
 		public JointLimits limits;
-		public JointMotor motor;
 	}
-
-	public class FixedJoint : Joint { }
-	public class CharacterJoint : Joint { }
 }
