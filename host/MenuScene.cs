@@ -127,8 +127,11 @@ public static class MenuScene {
 		Scene.under(garage.upgradeObj, click.leveUpPic);
 		click.motorBackgroundPic.pixelInset = new Rect(200, 200, 400, 60);
 		
-		RotateCamera camera = Scene.make<RotateCamera>("RotateCamera");
+		RotateCamera camera = Scene.make<RotateCamera>("RotateCamera", null, "lookAtMotorGoal");
 		camera.myCurve = curve;
+		// 镜头转向摩托的目标：场景里一个朝向摩托的固定物体
+		camera.lookAtMotorGoal = Scene.obj("lookAtMotorGoal").transform;
+		camera.lookAtMotorGoal.eulerAngles = new Vector3(0, 194, 0);
 		garage.rotateCamera = camera;
 		
 		LoadingUI loading = Scene.make<LoadingUI>("LoadingUI");

@@ -118,13 +118,17 @@ public class MenuTests {
 		float yaw = camera.eulerAngles.y;
 		Game.run("wait 1");
 		Assert.Equal(yaw + 6f, camera.eulerAngles.y, 1);
-		Game.run("click garage", "wait 2");
-		Assert.Equal(garage.rotateCamera.lookAtMotorGoal.rotation.y, camera.rotation.y, 3);
+		Game.run("click garage", "wait 0.5");
+		Assert.InRange(camera.eulerAngles.y, yaw + 10f, 190f);
+		Game.run("wait 1.5");
+		Assert.Equal(194f, camera.eulerAngles.y, 1);
 		Game.run("drag motorBackgroundPic 100 0");
 		Assert.NotEqual(0f, garage.motorObj[0].transform.eulerAngles.y);
 		Game.run("click exitPic");
 		Assert.False(garage.isDisplay);
 		Assert.Equal(MainUI.STATE.main, Game.the<MainUI>().state);
+		Game.run("wait 1");
+		Assert.InRange(camera.eulerAngles.y, 196f, 200f);
 		Game.run("wait 1", "click garage", "key Escape");
 		Assert.False(garage.isDisplay);
 	}
