@@ -249,11 +249,11 @@ public class ChooseLevelList : BaseUILogic {
 
             if (checkIsListButton(obj)) {
                 // Release after a real drag snaps to a page; a release with no movement only
-                // re-enables touch.
+                // re-enables touch, once no page is easing.
                 if (!isCanTouch && !isResumeStart && isListMove) {
                     setRightPosition(obj);
                 }
-                else if (!isCanTouch) {
+                else if (!isCanTouch && !isResumeStart) {
                     isCanTouch = true;
                 }
             }

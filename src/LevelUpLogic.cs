@@ -98,8 +98,7 @@ public class LevelUpLogic : MonoBehaviour {
 		
 		
 		
-		// Here 80 is added without scaling, unlike the other rows.
-		if(GUI.Button (new Rect(100*scaleX + 80 + startX*scaleX + 300*scaleX,40*scaleY + startY,100*scaleX,50*scaleY),"Play")){
+		if(GUI.Button (new Rect(100*scaleX + 80*scaleX + startX*scaleX + 300*scaleX,40*scaleY + startY,100*scaleX,50*scaleY),"Play")){
 			ApplicationLevel.LoadLevel(1);
 		}
 		

@@ -53,14 +53,18 @@ public class PauseButtonAnimation : MonoBehaviour {
 		
 		if(isStart){
 		
-			// Clamped at the final frame; a looping clip restarts from now, otherwise playback
-			// stops.
+			// Clamped at the final frame; a looping clip restarts from now, otherwise the final
+			// frame is sampled and the clip is switched off with zero weight, so it never mixes
+			// with the next one.
 			if(Time.realtimeSinceStartup-startTime >= length){
 				animation[animationStr].normalizedTime = 1;
 				
 				if(isLoop){	
 					startTime = Time.realtimeSinceStartup;
 				}else{
+					animation.Sample();
+					animation[animationStr].enabled = false;
+					animation[animationStr].weight = 0;
 					animationStr = null;
 					isStart = false;	
 				}

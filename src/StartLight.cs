@@ -233,29 +233,28 @@ public class StartLight : MonoBehaviour
      }
 
     /// <summary>
-    /// lightColor 0 loads the green UV set but calls flareUp with index 0, which shows the red
-    /// flare, and color 1 pairs the red UVs with the green flare; changing either side alone breaks
-    /// the match between texture and flare.
+    /// lightColor 0 shows the red UV set with the red flare, 1 the green UV set with the green
+    /// flare, and any other value the unlit UVs with no flare.
     /// </summary>
     public void lightUp(int upOrDown, int lightColor)
     {
         if (upOrDown == 0)
         {
-            if (lightColor == 0)
+            if (lightColor == 1)
             {
                 upObjMeshUv[0] = greenOne;
                 upObjMeshUv[1] = greenTwo;
                 upObjMeshUv[2] = greenThree;
                 upObjMeshUv[3] = greenFour;
-                flareUp(0, 0);
+                flareUp(0, 1);
             }
-            else if (lightColor == 1)
+            else if (lightColor == 0)
             {
                 upObjMeshUv[0] = redOne;
                 upObjMeshUv[1] = redTwo;
                 upObjMeshUv[2] = redThree;
                 upObjMeshUv[3] = redFour;
-                flareUp(0, 1);
+                flareUp(0, 0);
             }
             else
             {
@@ -271,21 +270,21 @@ public class StartLight : MonoBehaviour
         }
         else
         {
-            if (lightColor == 0)
+            if (lightColor == 1)
             {
                 downObjMeshUv[0] = greenOne;
                 downObjMeshUv[1] = greenTwo;
                 downObjMeshUv[2] = greenThree;
                 downObjMeshUv[3] = greenFour;
-                flareUp(1, 0);
+                flareUp(1, 1);
             }
-            else if (lightColor == 1)
+            else if (lightColor == 0)
             {
                 downObjMeshUv[0] = redOne;
                 downObjMeshUv[1] = redTwo;
                 downObjMeshUv[2] = redThree;
                 downObjMeshUv[3] = redFour;
-                flareUp(1, 1);
+                flareUp(1, 0);
             }
             else
             {

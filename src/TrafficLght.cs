@@ -105,21 +105,21 @@ public class TrafficLght : MonoBehaviour
     {
         if (upOrDown == 0)//红绿灯灯上的uv映射
         {
-            if (lightColor == 0)
+            if (lightColor == 1)
             {
                 upObjMeshUv[0] = greenOne;
                 upObjMeshUv[1] = greenTwo;
                 upObjMeshUv[2] = greenThree;
                 upObjMeshUv[3] = greenFour;
-                flareUp(0, 0);
+                flareUp(0, 1);
             }
-            else if (lightColor == 1)
+            else if (lightColor == 0)
             {
                 upObjMeshUv[0] = redOne;
                 upObjMeshUv[1] = redTwo;
                 upObjMeshUv[2] = redThree;
                 upObjMeshUv[3] = redFour;
-                flareUp(0, 1);
+                flareUp(0, 0);
             }
             else
             {
@@ -134,21 +134,21 @@ public class TrafficLght : MonoBehaviour
         }
         else
         {
-            if (lightColor == 0)
+            if (lightColor == 1)
             {
                 downObjMeshUv[0] = greenOne;
                 downObjMeshUv[1] = greenTwo;
                 downObjMeshUv[2] = greenThree;
                 downObjMeshUv[3] = greenFour;
-                flareUp(1, 0);
+                flareUp(1, 1);
             }
-            else if (lightColor == 1)
+            else if (lightColor == 0)
             {
                 downObjMeshUv[0] = redOne;
                 downObjMeshUv[1] = redTwo;
                 downObjMeshUv[2] = redThree;
                 downObjMeshUv[3] = redFour;
-                flareUp(1, 1);
+                flareUp(1, 0);
             }
             else
             {

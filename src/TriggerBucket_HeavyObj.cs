@@ -38,8 +38,8 @@ public class TriggerBucket_heavyObj : MonoBehaviour
         // Unity requires a convex MeshCollider on a non-kinematic Rigidbody.
         meshCollider.convex = true;
 
-        // name parts after the first set maxForce and diff; with one part both take defaults 2700
-        // and 10, and a name with exactly two parts fails on strs[2].
+        // name parts after the first set maxForce and diff; a part that is missing takes the default
+        // 2700 or 10.
         string[] strs = name.Split(GlobalDefine.Seperator_Para_Array);
         if (strs.Length == 1)
         {
@@ -54,7 +54,7 @@ public class TriggerBucket_heavyObj : MonoBehaviour
             {
                 maxForce = 2700;
             }
-            diff = Func.parseStr(strs[2]);
+            diff = strs.Length > 2 ? Func.parseStr(strs[2]) : -1;
             if (diff == -1)
             {
                 diff = 10;

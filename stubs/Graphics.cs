@@ -136,6 +136,8 @@ namespace UnityEngine
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 		public bool isPlaying => states.Exists(s => s.enabled);
+		// Writes the enabled states' current frame; the stand-in keeps no poses, so nothing is written.
+		public void Sample() { }
 
 		internal override void Cloned() => states = states.ConvertAll(s => s.Copy());
 

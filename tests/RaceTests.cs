@@ -36,6 +36,7 @@ public class RaceTests {
 		Assert.Same(m.transform.Find("biker").GetComponent<MotorBiker>(), Game.the<CT_Biker>().motorBiker);
 		StartLight light = Game.the<StartLight>();
 		Assert.True(light.redFlare.active && light.redFlare2.active);
+		Assert.Equal(light.redOne, light.upObjMesh.uv[0]);
 		Game.run("wait 2.8");
 		Assert.False(GameData.isStart);
 		Assert.False(light.redFlare.active || light.redFlare2.active || light.greenFlare.active);
@@ -45,6 +46,7 @@ public class RaceTests {
 		Assert.True(GameData.isStart);
 		Assert.True(m.isRotate);
 		Assert.True(light.greenFlare.active && light.greenFlare2.active);
+		Assert.Equal(light.greenOne, light.downObjMesh.uv[0]);
 	}
 	
 	[Fact]
@@ -77,7 +79,7 @@ public class RaceTests {
 		Assert.Equal(new Vector3(0, 0, 50), GamingStorageData.checkPointStartPosition);
 		Assert.Single(Host.log, "sound: UI_COUNT_DOWN_OTHER");
 		TrafficLght light = Game.the<TrafficLght>();
-		Assert.Equal(light.redOne, light.upObjMesh.uv[0]);
+		Assert.Equal(light.greenOne, light.upObjMesh.uv[0]);
 		Assert.Equal(light.whiteOne, light.downObjMesh.uv[0]);
 		Assert.True(light.greenFlare.active);
 		Assert.False(light.redFlare2.active);
@@ -189,7 +191,9 @@ public class RaceTests {
 		Assert.DoesNotContain("[resumeButtonPic]", screen());
 		Game.run("click backPic");
 		Assert.DoesNotContain("gravityText", screen());
-		Game.run("click resumeButtonPic", "wait 0.4");
+		Animation left = Game.the<PauseClickUI>().left.animation;
+		Game.run("wait 0.4", "click resumeButtonPic", "wait 0.4");
+		Assert.Equal(0f, left[PauseClickUI.LEFT_APPEAR].weight);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain("[resumeButtonPic]", screen());
 		Game.run("key Escape", "click restartButtonPic", "wait 0.1");
@@ -299,5 +303,9 @@ public class RaceTests {
 		Assert.True(body.velocity.y - before.y > 50);
 		Assert.True(body.velocity.z - before.z > 25);
 		Assert.True(GameData.isHeavyObj);
+		TriggerBucket_heavyObj onlyForce = new GameObject("cf-sna").AddComponent<TriggerBucket_heavyObj>();
+		onlyForce.createHeavyObj(1, Game.the<Controler>(), "bucket|3000");
+		Assert.Equal(3000f, onlyForce.maxForce);
+		Assert.Equal(10f, onlyForce.diff);
 	}
 }
