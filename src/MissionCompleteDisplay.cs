@@ -1,4 +1,3 @@
-using Magic;
 using UnityEngine;
 
 public class MissionCompleteDisplay : MonoBehaviour {

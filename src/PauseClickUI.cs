@@ -1,5 +1,4 @@
 using UnityEngine;
-using Magic;
 
 /// <summary>
 /// Pause menu controller. Each button's sign (10 to 15) must match a case in commonTapButton, or a
