@@ -1,10 +1,7 @@
-using System;
 using UnityEngine;
 
 public class BaseMotor : Motor
 {
-    public BaseMotor() { }
-
     /// <summary>
     /// 摩托车刚体组件初始化设置
     /// </summary>

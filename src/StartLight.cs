@@ -1,4 +1,3 @@
-using System;
 using UnityEngine; 
 
 /// <summary>
@@ -296,7 +295,6 @@ public class StartLight : MonoBehaviour
             }
             downObjMesh.uv = downObjMeshUv;
         }
-        return;
     }
 
     #endregion

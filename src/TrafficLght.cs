@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -43,8 +42,6 @@ public class TrafficLght : MonoBehaviour
     public Vector2 whiteTwo = new Vector2(0.987f, 0.174f);
     public Vector2 whiteThree = new Vector2(0.617f, 0.174f);
     public Vector2 whiteFour = new Vector2(0.987f, 0.572f);
-
-    public TrafficLght() { }
 
     /// <summary>
     /// Must run before lightUp or flareUp; it starts with the up lamp unlit and the down lamp

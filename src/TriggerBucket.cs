@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TriggerBucket : MonoBehaviour
 {
-    public TriggerBucket() { }
-
     /// <summary>
     /// Child names decide roles: "cf-ttd" children become the rotating plate and "cf-sna" children
     /// the heavy weight, and the weight is linked to the plate afterward.

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -18,8 +17,6 @@ public class TriggerBucket_heavyObj : MonoBehaviour
 
     public float maxForce;
     public float diff;
-
-    public TriggerBucket_heavyObj() { }
 
     public void createHeavyObj(float mass, Controler controler, string name)
     {
