@@ -68,11 +68,11 @@ public class ListButtonAcross : ListButton {
 		
 		Vector3 nowPos = Input.mousePosition;
 		
-		// dir 10000 means rightward and 10001 leftward. diff is pixels normalised to an 800-wide
+		// dir UP means rightward and DOWN leftward. diff is pixels normalised to an 800-wide
 		// screen times 0.7, so 400 px at scale 1 gives 0.35.
 		if(nowPos.x - start > distance){
 			
-			dir = 10000;
+			dir = UP;
 			diff = ((Input.mousePosition.x - start)/GlobalDefine.screenScale.x)/800*0.7f;
 			// Speed uses time since the press, not since the last step, and is clamped to ±0.7
 			// with diff recomputed to match.
@@ -85,7 +85,7 @@ public class ListButtonAcross : ListButton {
 			return true;
 		}else if( start - Input.mousePosition.x > distance ){
 			
-			dir = 10001;
+			dir = DOWN;
 			diff = ((Input.mousePosition.x - start)/GlobalDefine.screenScale.x)/800*0.7f;
 			speed = diff/(Time.time - touchTime);
 			if(speed < -0.7f){

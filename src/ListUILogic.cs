@@ -93,7 +93,7 @@ public class ListUILogic : BaseUILogic  {
 
 		// Any drag on the container sets isDrag, whatever dir is.
 		if(checkIsListButton(obj)){
-			if(obj.dir == 10000){
+			if(obj.dir == ListButtonAcross.UP){
 				isDrag = true;
 			}else{
 				isDrag = true;
