@@ -40,8 +40,7 @@ public class BaseMotor : Motor
 
             if (velIndex > 239) velIndex = 239;
 
-            float stabCoe = stabiltyCoefficient;
-            float stabiltyCurve = stabiltyCurveMessage[velIndex] * stabCoe;
+            float stabiltyCurve = stabiltyCurveMessage[velIndex] * stabiltyCoefficient;
 
             if (GameData.motorIndex == 0)
             {
@@ -53,15 +52,15 @@ public class BaseMotor : Motor
                 }
             }
 
-            Vector3 t3 = new Vector3(stabiltyCurve * this.motorAllMass, 0f, 0f);
+            Vector3 torque = new Vector3(stabiltyCurve * this.motorAllMass, 0f, 0f);
             // Torque scales with bike mass; in teaching mode it is reversed and cut to 30%.
             if (GameData.isTeach == false)
             {
-                torQue(-t3);
+                torQue(-torque);
             }
             else
             {
-                torQue(t3 * 0.3f);
+                torQue(torque * 0.3f);
             }
         }
     }

@@ -179,7 +179,7 @@ public class GarageClickUI : BaseUILogic {
             if (levelUpIndex % 2 == 1) {
                 // Removing is allowed only when this stat has pending extra levels.
                 if (garageDisplayUi.levelProgessExtra[levelUpIndex / 2] != 0) {
-                    garageDisplayUi.glusThisLevel(levelUpIndex / 2);
+                    garageDisplayUi.removeLevelUpThisLevel(levelUpIndex / 2);
                 }
             }
             else {

@@ -151,7 +151,7 @@ public class GarageDisplayUI : MonoBehaviour {
 		displayThisMotor();
 	}
 	
-	public void glusThisLevel(int stat){
+	public void removeLevelUpThisLevel(int stat){
 		levelProgessExtra[stat]--;
 		levelUpAllCost -= AdjustData.levelUpPrice[FileData.motorLevel[displayMotorIndex, stat] + levelProgessExtra[stat]];
 		displayThisMotor();

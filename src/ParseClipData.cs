@@ -16,23 +16,23 @@ public class ParseClipData : MonoBehaviour {
 	private bool isGroundForerakeFlag = false;
 	
 	private int index = 0;
-	private string[] arrayStr = new string[5];
+	private string[] clipNames = new string[5];
 	
 	void Start() {
 		
-		arrayStr[0] = "stand";
-		arrayStr[1] = "air_back";
-		arrayStr[2] = "air_forerake";
-		arrayStr[3] = "ground_back";
-		arrayStr[4] = "ground_forerake";
-		animation.Play(arrayStr[0]);
+		clipNames[0] = "stand";
+		clipNames[1] = "air_back";
+		clipNames[2] = "air_forerake";
+		clipNames[3] = "ground_back";
+		clipNames[4] = "ground_forerake";
+		animation.Play(clipNames[0]);
 	}
 	void Update() {
 		
 		// Moves to the next clip once the current one stops. index stops at 4, so the last clip is
 		// never replayed.
-		if(animation.isPlaying==false && index<arrayStr.Length-1) {
-			animation.Play(arrayStr[++index]);
+		if(animation.isPlaying==false && index<clipNames.Length-1) {
+			animation.Play(clipNames[++index]);
 		}
 		
 		// Each flag is cleared before its handler runs, so one event is handled once.
@@ -62,7 +62,7 @@ public class ParseClipData : MonoBehaviour {
 		}
 	}
 	
-	// 各姿势的关节数据，顺序同 arrayStr
+	// 各姿势的关节数据，顺序同 clipNames
 	public string normalData;
 	public string[] poseData = new string[5];
 	
@@ -75,7 +75,7 @@ public class ParseClipData : MonoBehaviour {
 	
 	private void keepPose(int i) {
 		poseData[i] = sumJoint();
-		Debug.Log(arrayStr[i] + " " + poseData[i]);
+		Debug.Log(clipNames[i] + " " + poseData[i]);
 	}
 	
 	public void parseStandDataOver() {
@@ -106,19 +106,14 @@ public class ParseClipData : MonoBehaviour {
 	public string sumJoint() {
 		string s = string.Empty;
 		
-		List<Transform> joints = new List<Transform>();
+		List<Transform> joints = Func.getJoint(this.gameObject);
 		
-		joints = Func.getJoint(this.gameObject);
-		
-		string name = string.Empty;
-		
-		for(int s0 = 0 ; s0 < joints.Count ; s0++) {
+		for(int i = 0 ; i < joints.Count ; i++) {
 			
-			name = joints[s0].name + ":" + joints[s0].localPosition.x + "," + joints[s0].localPosition.y + "," + joints[s0].localPosition.z + ","
-					 + joints[s0].localRotation.x + "," + joints[s0].localRotation.y + "," + joints[s0].localRotation.z + ","
-					 + joints[s0].localRotation.w + "," + joints[s0].localScale.x + "," + joints[s0].localScale.y + ","
-					 + joints[s0].localScale.z;
-			s+=name+"|"; 
+			s += joints[i].name + ":" + joints[i].localPosition.x + "," + joints[i].localPosition.y + "," + joints[i].localPosition.z + ","
+					 + joints[i].localRotation.x + "," + joints[i].localRotation.y + "," + joints[i].localRotation.z + ","
+					 + joints[i].localRotation.w + "," + joints[i].localScale.x + "," + joints[i].localScale.y + ","
+					 + joints[i].localScale.z + "|";
 		}
 		return s;
 	}

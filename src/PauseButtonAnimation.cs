@@ -12,7 +12,7 @@ public class PauseButtonAnimation : MonoBehaviour {
 	
 	public bool isStart = false;
 	
-	private ChooseLevelDisplay levelList;
+	private ChooseLevelDisplay levelDisplay;
 	
 	public bool isLoop = false;	
 	
@@ -45,8 +45,8 @@ public class PauseButtonAnimation : MonoBehaviour {
 	
 	public void chooseLevelAnimation(ChooseLevelDisplay chooseLevelDisplay){
 		
-		levelList = chooseLevelDisplay;
-		levelList.reflectFollow();
+		levelDisplay = chooseLevelDisplay;
+		levelDisplay.reflectFollow();
 	}
 	
 	void Update(){
@@ -71,16 +71,16 @@ public class PauseButtonAnimation : MonoBehaviour {
 				
 				// After each sampled frame the level list gets reflectFollow so it tracks the
 				// animated object.
-				if(levelList != null){
+				if(levelDisplay != null){
 					
-					levelList.reflectFollow();
+					levelDisplay.reflectFollow();
 				}
 			}else{
 				animation[animationStr].normalizedTime = (Time.realtimeSinceStartup-startTime)/length;
 				
-				if(levelList != null){
+				if(levelDisplay != null){
 					
-					levelList.reflectFollow();
+					levelDisplay.reflectFollow();
 				}
 			}
 		}

@@ -286,16 +286,14 @@ public class ResultClickUI : BaseUILogic {
 	{
 		if(dir == 10002)
 		{
-			Vector3 temp = controler.resultDisplayUI.accountParent.transform.position;
-			if(temp.y + diff > controler.resultDisplayUI.maxAccountPosition + controler.resultDisplayUI.allowOverstep)
+			if(controler.resultDisplayUI.accountParent.transform.position.y + diff > controler.resultDisplayUI.maxAccountPosition + controler.resultDisplayUI.allowOverstep)
 			{
 				diff = controler.resultDisplayUI.maxAccountPosition + controler.resultDisplayUI.allowOverstep - controler.resultDisplayUI.accountParent.transform.position.y;
 			}
 		}
 		else
 		{
-			Vector3 temp = controler.resultDisplayUI.accountParent.transform.position;
-			if(temp.y + diff < controler.resultDisplayUI.minAccountPosition - controler.resultDisplayUI.allowOverstep)
+			if(controler.resultDisplayUI.accountParent.transform.position.y + diff < controler.resultDisplayUI.minAccountPosition - controler.resultDisplayUI.allowOverstep)
 			{
 				diff = controler.resultDisplayUI.minAccountPosition - controler.resultDisplayUI.allowOverstep - controler.resultDisplayUI.accountParent.transform.position.y;
 			}
@@ -309,8 +307,7 @@ public class ResultClickUI : BaseUILogic {
 	/// </summary>
 	public void setRightPosition()
 	{
-		Vector3 temp = controler.resultDisplayUI.accountParent.transform.position;
-		if(temp.y < controler.resultDisplayUI.minAccountPosition)
+		if(controler.resultDisplayUI.accountParent.transform.position.y < controler.resultDisplayUI.minAccountPosition)
 		{
 			isResumeStart = true;
 			resumeStart = controler.resultDisplayUI.accountParent.transform.position.y;
