@@ -21,7 +21,7 @@ public static class Program {
 			}
 		}
 		Scenes.start(Scenes.index(scene));
-		Host.Run(Platform.lanuchWaitTime + 1f);
+		Host.Run(Platform.launchWaitTime + 1f);
 		string line;
 		while(!Host.quit && (line = input.ReadLine()) != null) {
 			Console.WriteLine("> " + line);

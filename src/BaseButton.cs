@@ -67,7 +67,7 @@ public class BaseButton : MonoBehaviour {
 	/// <summary>
 	/// Only stores the padding; it takes effect on the next resetRect.
 	/// </summary>
-	public void addExtarRect(Rect extraRect){
+	public void addExtraRect(Rect extraRect){
 		this.extraRect = extraRect;
 	}
 	

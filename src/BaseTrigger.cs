@@ -24,7 +24,7 @@ public abstract class BaseTrigger : MonoBehaviour {
 	/// <summary>
 	/// Disables the trigger. Subclasses check isUse before firing.
 	/// </summary>
-	public void destoryTrigger() {
+	public void destroyTrigger() {
 		isUse = false;
 	}
 }

@@ -11,7 +11,7 @@ public class BrakeTrigger : BaseTrigger {
 	/// </summary>
 	public override void trigger() {
 		ct_game.controler.teachUI.brakeStart();
-		destoryTrigger();
+		destroyTrigger();
 	}
 	
 	void OnTriggerStay(Collider collider) {

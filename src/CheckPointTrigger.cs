@@ -17,7 +17,7 @@ public class CheckPointTrigger : BaseTrigger {
 		ct_game.reachCheckPoint(checkPointTransform);
 		
 		displayObjAnimation();
-		destoryTrigger();
+		destroyTrigger();
 		
 		if(GameData.isTeach) {
 			ct_game.controler.teachUI.pointStart();

@@ -84,18 +84,18 @@ public class ChooseLevelList : BaseUILogic {
 
         // 大关左右翻页添加extra按钮区
         beforeIndexListButton = beforeIndexListPic.gameObject.AddComponent<ClickButton>();
-        beforeIndexListButton.addExtarRect(new Rect(-40 * GlobalDefine.screenScale.x, -15 * GlobalDefine.screenScale.y, 80 * GlobalDefine.screenScale.x, 40 * GlobalDefine.screenScale.y));
+        beforeIndexListButton.addExtraRect(new Rect(-40 * GlobalDefine.screenScale.x, -15 * GlobalDefine.screenScale.y, 80 * GlobalDefine.screenScale.x, 40 * GlobalDefine.screenScale.y));
         beforeIndexListButton.sign = ButtonType.CHOOSE_PAGE_BEFORE_LIST_INDEX;
         commonButtonSet(beforeIndexListButton);
 
         nextIndexListButton = nextIndexListPic.gameObject.AddComponent<ClickButton>();
-        nextIndexListButton.addExtarRect(new Rect(-40 * GlobalDefine.screenScale.x, -15 * GlobalDefine.screenScale.y, 80 * GlobalDefine.screenScale.x, 40 * GlobalDefine.screenScale.y));
+        nextIndexListButton.addExtraRect(new Rect(-40 * GlobalDefine.screenScale.x, -15 * GlobalDefine.screenScale.y, 80 * GlobalDefine.screenScale.x, 40 * GlobalDefine.screenScale.y));
         nextIndexListButton.sign = ButtonType.CHOOSE_PAGE_NEXT_LIST_INDEX;
         commonButtonSet(nextIndexListButton);
 
         // 添加退出按钮
         exitButton = exitPic.gameObject.AddComponent<ClickButton>();
-        exitButton.addExtarRect(new Rect(0, -20 * GlobalDefine.screenScale.y, 60 * GlobalDefine.screenScale.x, 20 * GlobalDefine.screenScale.y));
+        exitButton.addExtraRect(new Rect(0, -20 * GlobalDefine.screenScale.y, 60 * GlobalDefine.screenScale.x, 20 * GlobalDefine.screenScale.y));
         exitButton.sign = ButtonType.CHOOSE_PAGE_BEFORE_CHOOSE_PAGE;
         commonButtonSet(exitButton);
 

@@ -5,7 +5,7 @@ public class EndTrigger : BaseTrigger {
 	public override void trigger() {
 		ct_game.gameEnd();
 		
-		destoryTrigger();
+		destroyTrigger();
 	}
 	
 	/// <summary>

@@ -63,7 +63,7 @@ public class GarageClickUI : BaseUILogic {
                 else {
                     garageDisplayUi.unDisplayGarage();
 
-                    garageDisplayUi.loadingUi.displyLoading(0);
+                    garageDisplayUi.loadingUi.displayLoading(0);
                 }
             }
             else {
@@ -80,17 +80,17 @@ public class GarageClickUI : BaseUILogic {
         #region Garage water with out level up
 
         nextButton = nextPic.gameObject.AddComponent<ClickButton>();
-        nextButton.addExtarRect(new Rect(0, -20 * GlobalDefine.screenScale.y, 40 * GlobalDefine.screenScale.x, 60 * GlobalDefine.screenScale.y));
+        nextButton.addExtraRect(new Rect(0, -20 * GlobalDefine.screenScale.y, 40 * GlobalDefine.screenScale.x, 60 * GlobalDefine.screenScale.y));
         nextButton.sign = ButtonType.GARAGE_NEXT_BUTTON;
         commonSmallButtonSet(nextButton);
 
         beforeButton = beforePic.gameObject.AddComponent<ClickButton>();
-        beforeButton.addExtarRect(new Rect(-25 * GlobalDefine.screenScale.x, -20 * GlobalDefine.screenScale.y, 45 * GlobalDefine.screenScale.x, 60 * GlobalDefine.screenScale.y));
+        beforeButton.addExtraRect(new Rect(-25 * GlobalDefine.screenScale.x, -20 * GlobalDefine.screenScale.y, 45 * GlobalDefine.screenScale.x, 60 * GlobalDefine.screenScale.y));
         beforeButton.sign = ButtonType.GARAGE_BEFORE_BUTTON;
         commonSmallButtonSet(beforeButton);
 
         exitButton = exitPic.gameObject.AddComponent<ClickButton>();
-        exitButton.addExtarRect(new Rect(0, -20 * GlobalDefine.screenScale.y, 60 * GlobalDefine.screenScale.x, 20 * GlobalDefine.screenScale.y));
+        exitButton.addExtraRect(new Rect(0, -20 * GlobalDefine.screenScale.y, 60 * GlobalDefine.screenScale.x, 20 * GlobalDefine.screenScale.y));
         exitButton.sign = ButtonType.GARAGE_EXIT_BUTTON;
         commonSmallButtonSet(exitButton);
 
@@ -118,10 +118,10 @@ public class GarageClickUI : BaseUILogic {
         for (int i = 0; i < (AdjustData.MOTOR_ALL_NUMBER - 1) * 2; i++) {
             levelUpButton[i] = leveUpPic[i].gameObject.AddComponent<ClickButton>();
             if (i % 2 == 0) {
-                levelUpButton[i].addExtarRect(new Rect(-35 * GlobalDefine.screenScale.x, 0, 50 * GlobalDefine.screenScale.x, 0));
+                levelUpButton[i].addExtraRect(new Rect(-35 * GlobalDefine.screenScale.x, 0, 50 * GlobalDefine.screenScale.x, 0));
             }
             else {
-                levelUpButton[i].addExtarRect(new Rect(-35 * GlobalDefine.screenScale.x, 0, 50 * GlobalDefine.screenScale.x, 0));
+                levelUpButton[i].addExtraRect(new Rect(-35 * GlobalDefine.screenScale.x, 0, 50 * GlobalDefine.screenScale.x, 0));
             }
 
             // Level-up signs start at GARAGE_MOTOR_LEVELUP_HEAD, so every sign at or above it is
@@ -217,7 +217,7 @@ public class GarageClickUI : BaseUILogic {
                         else {
                             garageDisplayUi.unDisplayGarage();
 
-                            garageDisplayUi.loadingUi.displyLoading(0);
+                            garageDisplayUi.loadingUi.displayLoading(0);
                         }
                     }
                     else {
@@ -249,7 +249,7 @@ public class GarageClickUI : BaseUILogic {
 
                                 GameData.isTeach = false;
                                 GameData.isAllScreen = false;
-                                garageDisplayUi.loadingUi.displyLoading(1);
+                                garageDisplayUi.loadingUi.displayLoading(1);
 
                                 Platform.useGravityFlurrySend("modeIsGravity : " + GameData.isGravity);
                             }

@@ -9,7 +9,7 @@ public class HandleTrigger : BaseTrigger {
 	/// </summary>
 	public override void trigger() {
 		ct_game.controler.teachUI.handleStart();
-		destoryTrigger();
+		destroyTrigger();
 	}
 	
 	void OnTriggerStay(Collider collider) {

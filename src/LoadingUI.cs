@@ -23,7 +23,7 @@ public class LoadingUI : MonoBehaviour {
 	/// 0 garage left on the way to a race (back to level select), 1 race, 2 race again, 3 menu,
 	/// 4 tutorial race, 100 from the loading scene.
 	/// </summary>
-	public void displyLoading(int mode){
+	public void displayLoading(int mode){
 		
 		loadingPic.gameObject.active = true;
 		loadingText.gameObject.active = true;

@@ -76,26 +76,26 @@ public class MainUI : BaseUILogic
 	
 	
 		/// <summary>
-		/// Init runs after Platform.lanuchWaitTime so the menu is not built while the fake loading
+		/// Init runs after Platform.launchWaitTime so the menu is not built while the fake loading
 		/// screen is still up; isCanCount stays false until then, so Update does nothing.
 		/// </summary>
 		private void Awake()
 		{
 			FileData.init();
 			Platform.platFormInit();
-			Invoke ("hideFakeLoading", Platform.lanuchWaitTime);
+			Invoke ("hideFakeLoading", Platform.launchWaitTime);
 		}
 	
 		void hideFakeLoading(){
 			isCanCount = true;
-			mainiInit ();
+			mainInit ();
 		}
 		
 		/// <summary>
 		/// Entry mode comes from GameData flags; isTeach forces the plain main menu even if a
 		/// garage or level flag is set.
 		/// </summary>
-		public void mainiInit(){
+		public void mainInit(){
 			FileData.init();
 			count = 0;
 			Tips.getTipsIndex();
@@ -371,7 +371,7 @@ public class MainUI : BaseUILogic
 				
 				GameData.bigMapIndex = 0;
 				GameData.smallMapIndex = 15;
-				garageDisplayUi.loadingUi.displyLoading(4);
+				garageDisplayUi.loadingUi.displayLoading(4);
 				unDisplayMain();
 				
 				GameData.isTeach = true;

@@ -9,7 +9,7 @@ public class MiddleUI :MonoBehaviour {
 		
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
-		loadingUi.displyLoading(100);
+		loadingUi.displayLoading(100);
 	}
 	
 }

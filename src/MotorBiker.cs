@@ -38,7 +38,7 @@ public class MotorBiker : MonoBehaviour {
 	public void crashOver() {
 		controler.dieClickUI.isLimit = false;
 		GameData.isRestartScene = 1;
-		controler.loadingUI.displyLoading(2);
+		controler.loadingUI.displayLoading(2);
 		controler.myAudio.stopAllSound();
 	}
 }

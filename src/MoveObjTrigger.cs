@@ -14,7 +14,7 @@ public class MoveObjTrigger : BaseTrigger {
 			moveObj.rigidbody.isKinematic = false;
 			moveObj.rigidbody.velocity = new Vector3(0,moveObj.speed,0);
 		}
-		destoryTrigger();
+		destroyTrigger();
 	}
 	
 	void OnTriggerEnter(Collider collider) {

@@ -9,7 +9,7 @@ public class NitroTrigger : BaseTrigger {
 	/// </summary>
 	public override void trigger() {
 		ct_game.controler.teachUI.NitroStart();
-		destoryTrigger();
+		destroyTrigger();
 	}
 	
 	void OnTriggerStay(Collider collider) {

@@ -16,7 +16,7 @@ public class PauseButtonAnimation : MonoBehaviour {
 	
 	public bool isLoop = false;	
 	
-	public void playAniamtion(string s){		//设置动画名称
+	public void playAnimation(string s){		//设置动画名称
 		
 		// The previous clip is switched off and given zero weight so two clips never mix.
 		if(animationStr != null ){

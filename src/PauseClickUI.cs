@@ -92,7 +92,7 @@ public class PauseClickUI : BaseUILogic {
 		// click sound still plays on every touch.
 		if(!obj.gameObject.GetComponent<PauseButtonAnimation>().isPlayAnimation(obj.pressAnimationStr))
 		{
-			obj.gameObject.GetComponent<PauseButtonAnimation>().playAniamtion(obj.pressAnimationStr);
+			obj.gameObject.GetComponent<PauseButtonAnimation>().playAnimation(obj.pressAnimationStr);
 		}
 		controler.myAudio.playSound(Audio.STATE_AUDIO_NAME.GUI_BUTTON);
 		return true;
@@ -101,7 +101,7 @@ public class PauseClickUI : BaseUILogic {
 	public override void commonTapButton(BaseButton obj)
 	{
 		// Every tap hides the feature view, including resume and skip-no.
-		Platform.hideFreatureView();
+		Platform.hideFeatureView();
 		switch(obj.sign)
 		{
 		// Return to the menu. The level-select flag is set and the other destinations are cleared
@@ -113,7 +113,7 @@ public class PauseClickUI : BaseUILogic {
 			controler.ct_pause.resumeState();
 			GamingStorageData.reset();
 			GameData.isRestartScene = 0;
-			controler.loadingUI.displyLoading(3);
+			controler.loadingUI.displayLoading(3);
 			controler.myAudio.stopAllSound();
 			break;
 		// Restart. isRestartScene is 1 here, where the menu and skip paths use 0, and the loading
@@ -123,7 +123,7 @@ public class PauseClickUI : BaseUILogic {
 			GamingStorageData.reset();
 			controler.pauseDisplayUI.unDisplayUI(false);
 			GameData.isRestartScene = 1;
-			controler.loadingUI.displyLoading(2);
+			controler.loadingUI.displayLoading(2);
 			controler.myAudio.stopAllSound();
 			break;
 		case 11:
@@ -147,7 +147,7 @@ public class PauseClickUI : BaseUILogic {
 			GamingStorageData.reset();
 			GameData.isRestartScene = 0;
 			controler.ct_pause.resumeState();
-			controler.loadingUI.displyLoading(3);
+			controler.loadingUI.displayLoading(3);
 			controler.myAudio.stopAllSound();
 			skipObj.SetActiveRecursively(false);
 			break;
@@ -171,7 +171,7 @@ public class PauseClickUI : BaseUILogic {
 
 	public override void commonLeaveButton(BaseButton obj)
 	{
-		obj.gameObject.GetComponent<PauseButtonAnimation>().playAniamtion(obj.unPressAnimationStr);
+		obj.gameObject.GetComponent<PauseButtonAnimation>().playAnimation(obj.unPressAnimationStr);
 	}
 
 	public override void commonDragButton(BaseButton obj)
@@ -225,8 +225,8 @@ public class PauseClickUI : BaseUILogic {
 			whiteUp.gameObject.active = false;
 			whiteDown.gameObject.active = false;
 			
-			left.GetComponent<PauseButtonAnimation>().playAniamtion(LEFT_DIS_APPEAR);
-			right.GetComponent<PauseButtonAnimation>().playAniamtion(RIGHT_DIS_APPEAR);
+			left.GetComponent<PauseButtonAnimation>().playAnimation(LEFT_DIS_APPEAR);
+			right.GetComponent<PauseButtonAnimation>().playAnimation(RIGHT_DIS_APPEAR);
 			Invoke("setAllStateFalse", 0.3333333F);
 		}
 		else
@@ -247,7 +247,7 @@ public class PauseClickUI : BaseUILogic {
 
 	public void displayUI(bool isToSetting)
 	{
-		Platform.showFreatureView(2);
+		Platform.showFeatureView(2);
 		displayBaseUI(isToSetting);
 		if(GameData.isTeach)
 		{
@@ -302,9 +302,9 @@ public class PauseClickUI : BaseUILogic {
 		if(!isToSetting)
 		{
 			gray.gameObject.active = true;
-			gray.GetComponent<PauseButtonAnimation>().playAniamtion("pauseGrayAppear");
-			left.GetComponent<PauseButtonAnimation>().playAniamtion(LEFT_APPEAR);
-			right.GetComponent<PauseButtonAnimation>().playAniamtion(RIGHT_APPEAR);
+			gray.GetComponent<PauseButtonAnimation>().playAnimation("pauseGrayAppear");
+			left.GetComponent<PauseButtonAnimation>().playAnimation(LEFT_APPEAR);
+			right.GetComponent<PauseButtonAnimation>().playAnimation(RIGHT_APPEAR);
 		}
 	}
 }

@@ -9,7 +9,7 @@ public class Platform {
 	/// <summary>
 	/// Seconds the phone's fake loading screen stays up before the menu is built.
 	/// </summary>
-	public static float lanuchWaitTime = 1f;
+	public static float launchWaitTime = 1f;
 	
 	public static void platFormInit() {
 		PhoneServices.send("init");
@@ -56,11 +56,11 @@ public class Platform {
 		return PhoneServices.screenViewShowing;
 	}
 	
-	public static void showFreatureView(int index) {
+	public static void showFeatureView(int index) {
 		PhoneServices.send("showFeatureView " + index);
 	}
 	
-	public static void hideFreatureView() {
+	public static void hideFeatureView() {
 		PhoneServices.send("hideFeatureView");
 	}
 	

@@ -137,12 +137,12 @@ public class ResultClickUI : BaseUILogic {
 			{
 				if(resultState == STATE.lastUIShow)
 				{
-					Platform.hideFreatureView();
+					Platform.hideFeatureView();
 					if(GameData.isTeach)
 					{
 						GamingStorageData.reset();
 						GameData.isRestartScene = 0;
-						controler.loadingUI.displyLoading(3);
+						controler.loadingUI.displayLoading(3);
 						controler.myAudio.stopAllSound();
 					}
 					else
@@ -180,7 +180,7 @@ public class ResultClickUI : BaseUILogic {
 		case 32:
 			if(resultState == STATE.lastUIShow)
 			{
-				Platform.hideFreatureView();
+				Platform.hideFeatureView();
 				GamingStorageData.reset();
 				GameData.isRestartScene = 1;
 				controler.myAudio.stopAllSound();
@@ -188,7 +188,7 @@ public class ResultClickUI : BaseUILogic {
 				// missionDisplay(0), like the next-level path.
 				if(GameData.isTeach)
 				{
-					controler.loadingUI.displyLoading(2);
+					controler.loadingUI.displayLoading(2);
 				}
 				else
 				{
@@ -202,10 +202,10 @@ public class ResultClickUI : BaseUILogic {
 				GameData.isToLevel = true;
 				GameData.isToGarage = false;
 				GameData.isToLimit = false;
-				Platform.hideFreatureView();
+				Platform.hideFeatureView();
 				GamingStorageData.reset();
 				GameData.isRestartScene = 0;
-				controler.loadingUI.displyLoading(3);
+				controler.loadingUI.displayLoading(3);
 				controler.myAudio.stopAllSound();
 			}
 			break;

@@ -106,7 +106,7 @@ public class ResultDisplayUI : MonoBehaviour {
 		accountObj.SetActiveRecursively(false);
 		lastObj.SetActiveRecursively(true);
 		controler.resultClickUI.resultState = ResultClickUI.STATE.lastUIShow;
-		Platform.showFreatureView(1);
+		Platform.showFeatureView(1);
 		if(isRate) {
 			rateObj.SetActiveRecursively(true);
 			controler.resultClickUI.resultState = ResultClickUI.STATE.rate;
@@ -147,6 +147,6 @@ public class ResultDisplayUI : MonoBehaviour {
 		}
 		missionText.gameObject.active = true;
 		
-		controler.loadingUI.displyLoading(2);
+		controler.loadingUI.displayLoading(2);
 	}
 }

@@ -9,7 +9,7 @@ public class StopMotorTrigger : BaseTrigger {
 			return;
 		}
 		
-		destoryTrigger();
+		destroyTrigger();
 		
 		// A dead bike is not sent to the goal.
 		if(ct_game.controler.ct_motor.myMotor.isDie==false) {

@@ -11,7 +11,7 @@ public class TitlTrigger : BaseTrigger {
 	/// </summary>
 	public override void trigger() {
 		ct_game.controler.teachUI.titlStart();
-		destoryTrigger();
+		destroyTrigger();
 	}
 	
 	void OnTriggerStay(Collider collider) {

@@ -92,7 +92,7 @@ public class Wheel : MonoBehaviour {
 	/// <summary>
 	/// Freezes every rotation, including wheel spin, while X position stays frozen.
 	/// </summary>
-	public void unAllowRotatioin() {
+	public void unAllowRotation() {
 		wheelRigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX;
 	}
 	

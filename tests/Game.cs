@@ -16,7 +16,7 @@ public static class Game {
 	/// </summary>
 	public static void start(string scene, params string[] saved) {
 		boot(scene, saved);
-		Host.Run(Platform.lanuchWaitTime + 1f);
+		Host.Run(Platform.launchWaitTime + 1f);
 	}
 	
 	/// <summary>
@@ -45,7 +45,7 @@ public static class Game {
 	public static void restart(string scene) {
 		reset();
 		Scenes.start(Scenes.index(scene));
-		Host.Run(Platform.lanuchWaitTime + 1f);
+		Host.Run(Platform.launchWaitTime + 1f);
 	}
 	
 	static void reset() {

@@ -11,7 +11,7 @@ public class MenuTests {
 	[Fact]
 	public void startupShowsSavedProgressRunsTheStartupStepsAndIgnoresEarlyTaps() {
 		Game.boot("menu", Game.bonusTaken(), "coinCount=1234", "levelStar0_0=2", "levelStar0_1=1");
-		Game.run("wait " + Platform.lanuchWaitTime, "wait 0.1", "click career");
+		Game.run("wait " + Platform.launchWaitTime, "wait 0.1", "click career");
 		MainUI main = Game.the<MainUI>();
 		Assert.False(main.chooseLevelDisplay.isDisplay);
 		Game.run("wait 1");

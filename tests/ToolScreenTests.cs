@@ -48,7 +48,7 @@ public class ToolScreenTests {
 		Assert.Null(Game.the<MainUI>());
 		Game.run("wait 0.1");
 		Assert.Equal(ApplicationLevel.MENU, Application.loadedLevel);
-		Game.run("wait " + (Platform.lanuchWaitTime + 0.1f));
+		Game.run("wait " + (Platform.launchWaitTime + 0.1f));
 		Assert.True(Game.the<MainUI>().chooseLevelDisplay.isDisplay);
 	}
 }
